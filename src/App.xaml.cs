@@ -1,0 +1,8 @@
+using System.Windows;
+
+namespace SolneZo
+{
+    public partial class App : Application
+    {
+    }
+}
