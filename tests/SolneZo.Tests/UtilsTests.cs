@@ -17,7 +17,7 @@ namespace SolneZo.Tests
 
         public void Dispose() => Directory.Delete(scratch, true);
 
-        private static int FreePort()
+        internal static int FreePort()
         {
             var listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
