@@ -46,7 +46,7 @@ public class ParallelGameInstaller
         CancellationToken cancellationToken)
     {
         var files = gameFiles.ToList();
-        var downloads = files.Where(f => !File.Exists(f.Path) || new FileInfo(f.Path).Length != f.Size).ToList();
+        var downloads = files.Where(f => !File.Exists(f.Path) || new FileInfo(f.Path).Length != f.Size).ToHashSet();
         long totalBytes = downloads.Sum(f => f.Size);
         long progressedBytes = 0;
         int progressedTasks = 0;
